@@ -40,8 +40,10 @@ public class ButtonsTests : SceneTest {
 		Assert.Same(button.gameObject, clicked);
 
 		clicked = null;
+		MakeButton(-6f, -3f);
+		Frames(1);
 		Mouse(400f, 240f, true, true, false);
-		Mouse(100f, 100f, false, false, true);
+		Mouse(112f, 96f, false, false, true);
 		Frames(5);
 		AssertScale(1f, 1f);
 		Assert.Null(clicked);
