@@ -244,9 +244,11 @@ namespace UnityEngine {
 				if (values == null) {
 					values = new Dictionary<string, string>();
 					if (File.Exists(path))
-						foreach (string line in File.ReadAllLines(path))
-							if (line.IndexOf('=') > 0)
-								values[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+						foreach (string line in File.ReadAllLines(path)) {
+							int equals = line.IndexOf('=');
+							if (equals > 0)
+								values[line.Substring(0, equals)] = line.Substring(equals + 1);
+						}
 				}
 				return values;
 			}
