@@ -25,6 +25,7 @@ public class Buttons : MonoBehaviour {
 	private SpriteRenderer 	render;												// Setup render GUI component
 	public Camera 		cam;													// This control's camera
 	private Transform 	selected;												// Selected control
+	private int			fingerId;												// Finger that pressed this control
 	private float		px;														// Separation value
 	private float		py;														// Separation value
 
@@ -118,6 +119,7 @@ public class Buttons : MonoBehaviour {
 					if(touch.phase == TouchPhase.Began)
 						if( Physics.Raycast(rays,out hit,100) && hit.collider.transform == transform ) {
 							selected	=	transform;
+							fingerId	=	touch.fingerId;
 							isTouchDown	=	true;
 							if(!disabled)
 							{
@@ -154,9 +156,9 @@ public class Buttons : MonoBehaviour {
 					
 					// MouseUp
 					if(touch.phase == TouchPhase.Ended)
-						if(selected){
-							// While disabled, only the shrink and texture swap are skipped. The
-							// click event below still fires.
+						if(selected && touch.fingerId == fingerId){
+							// While disabled, the shrink, the texture swap and the click event are
+							// skipped.
 							if(isTouchDown)
 							{
 								isTouchDown	=	false;
@@ -171,7 +173,7 @@ public class Buttons : MonoBehaviour {
 							
 							// A release over another object, or over nothing, cancels the click.
 							// With no subscribers nothing is raised.
-							if( Physics.Raycast(rays,out hit,100) && TouchDown_Click_Event != null ) {
+							if( Physics.Raycast(rays,out hit,100) && TouchDown_Click_Event != null && !disabled ) {
 								if(selected == hit.collider.transform){
 									TouchDown_Click_Event(this.gameObject);
 								}
@@ -232,7 +234,7 @@ public class Buttons : MonoBehaviour {
 							}
 						}
 						
-						if( Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition),out hit,100) && TouchDown_Click_Event != null ) {
+						if( Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition),out hit,100) && TouchDown_Click_Event != null && !disabled ) {
 							if(selected == hit.collider.transform){
 								TouchDown_Click_Event(this.gameObject);
 							}

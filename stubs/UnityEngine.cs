@@ -173,6 +173,7 @@ namespace UnityEngine {
 	public struct Touch {
 		public Vector2 position;
 		public TouchPhase phase;
+		public int fingerId;
 	}
 
 	/// <summary>Input state, set by the host before each frame. Only mouse button 0 is fed.</summary>

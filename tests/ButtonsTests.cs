@@ -92,7 +92,7 @@ public class ButtonsTests : SceneTest {
 	}
 
 	[Fact]
-	public void DisabledControlSkipsTheEffectsButStillFires() {
+	public void DisabledControlSkipsTheEffectsAndTheClick() {
 		button.SetDisable(true);
 		Mouse(400f, 240f, true, true, false);
 		Frames(5);
@@ -100,7 +100,10 @@ public class ButtonsTests : SceneTest {
 		AssertScale(1f, 1f);
 		Assert.Same(button.texture1, render.sprite);
 		Mouse(400f, 240f, false, false, true);
-		Assert.Same(button.gameObject, clicked);
+		Application.platform = RuntimePlatform.Android;
+		Touch(400f, 240f, TouchPhase.Began);
+		Touch(400f, 240f, TouchPhase.Ended);
+		Assert.Null(clicked);
 	}
 
 	[Fact]
