@@ -26,8 +26,8 @@ public class Buttons : MonoBehaviour {
 	public Camera 		cam;													// This control's camera
 	private Transform 	selected;												// Selected control
 	private int			fingerId;												// Finger that pressed this control
-	private float		px;														// Separation value
-	private float		py;														// Separation value
+	private float		restScaleX;												// Rest scale that a release restores - X
+	private float		restScaleY;												// Rest scale that a release restores - Y
 
 	private bool		isActive				=	true;							// Indicate is this GUI element active or not.
 
@@ -46,8 +46,8 @@ public class Buttons : MonoBehaviour {
 
 		// Detect the multi Resolution and then set the position and scale.
 		if (MultiresScale && MultiresPosition) {
-			// Resizing runs before px and py are captured, so the press animation shrinks from the
-			// adapted size and returns to it.
+			// Resizing runs before restScaleX and restScaleY are captured, so the press animation
+			// shrinks from the adapted size and returns to it.
 			makeMultiresolution(true, true);
 		} else if (MultiresPosition) {
 			makeMultiresolution(false, true);
@@ -57,8 +57,8 @@ public class Buttons : MonoBehaviour {
 
 		// Rest scale that every release animation restores. Later scale changes made outside this
 		// script are overwritten on the next release.
-		px	=	this.transform.localScale.x;
-		py	=	this.transform.localScale.y;
+		restScaleX	=	this.transform.localScale.x;
+		restScaleY	=	this.transform.localScale.y;
 
 		render	=	this.gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>() as SpriteRenderer;
 	}
@@ -128,7 +128,7 @@ public class Buttons : MonoBehaviour {
 								// The offsets are subtracted in scale units, not as a proportion.
 								// With the default 0.5, a rest scale of 1.2 shrinks to 0.7, and a
 								// rest scale of 0.5 or less collapses to zero or flips.
-								iTween.ScaleTo(this.gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
+								iTween.ScaleTo(this.gameObject, iTween.Hash("x", restScaleX - offsetX, "y", restScaleY - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
 							}
 						}
 					
@@ -143,11 +143,11 @@ public class Buttons : MonoBehaviour {
 									{
 										if(hasTexture)
 											render.sprite = texture2;
-										iTween.ScaleTo(this.gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
+										iTween.ScaleTo(this.gameObject, iTween.Hash("x", restScaleX - offsetX, "y", restScaleY - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
 									}
 									else
 									{
-										iTween.ScaleTo(this.gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
+										iTween.ScaleTo(this.gameObject, iTween.Hash("x", restScaleX, "y", restScaleY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
 									}
 								}
 							}
@@ -165,7 +165,7 @@ public class Buttons : MonoBehaviour {
 								
 								if(!disabled)
 								{
-									iTween.ScaleTo(this.gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
+									iTween.ScaleTo(this.gameObject, iTween.Hash("x", restScaleX, "y", restScaleY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
 									if(hasTexture)
 										render.sprite = texture1;
 								}
@@ -195,7 +195,7 @@ public class Buttons : MonoBehaviour {
 						{
 							if(hasTexture)
 								render.sprite = texture2;
-							iTween.ScaleTo(this.gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
+							iTween.ScaleTo(this.gameObject, iTween.Hash("x", restScaleX - offsetX, "y", restScaleY - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
 						}
 					}
 				}
@@ -210,11 +210,11 @@ public class Buttons : MonoBehaviour {
 								{
 									if(hasTexture)
 										render.sprite = texture2;
-									iTween.ScaleTo(this.gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
+									iTween.ScaleTo(this.gameObject, iTween.Hash("x", restScaleX - offsetX, "y", restScaleY - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
 								}
 								else
 								{
-									iTween.ScaleTo(this.gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
+									iTween.ScaleTo(this.gameObject, iTween.Hash("x", restScaleX, "y", restScaleY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
 								}
 							}
 						}
@@ -228,7 +228,7 @@ public class Buttons : MonoBehaviour {
 							
 							if(!disabled)
 							{
-								iTween.ScaleTo(this.gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
+								iTween.ScaleTo(this.gameObject, iTween.Hash("x", restScaleX, "y", restScaleY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));	
 								if(hasTexture)
 									render.sprite = texture1;
 							}
