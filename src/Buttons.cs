@@ -60,7 +60,7 @@ public class Buttons : MonoBehaviour {
 		restScaleX	=	this.transform.localScale.x;
 		restScaleY	=	this.transform.localScale.y;
 
-		render	=	this.gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>() as SpriteRenderer;
+		render	=	this.gameObject.GetComponent<SpriteRenderer>();
 	}
 
 	/// <summary>
@@ -259,8 +259,8 @@ public class Buttons : MonoBehaviour {
 	/// Make Multi Resolution GUI with just a simple function.
 	/// </summary>
 	public void makeMultiresolution(bool MultiresScale, bool MultiresPosition) {
-		float currentScreenWidth	=	(float) Screen.width;
-		float currentScreenHeight	=	(float) Screen.height;
+		float currentScreenWidth	=	Screen.width;
+		float currentScreenHeight	=	Screen.height;
 		float xscale 				= 	transform.localScale.x;							// Get The Scale Number - Scale X
 		float yscale 				= 	transform.localScale.y;							// Get The Scale Number - Scale Y
 		// Multiplying before dividing keeps this in float. Writing DefaultScreenHeight /
@@ -269,7 +269,7 @@ public class Buttons : MonoBehaviour {
 		float buff					= 	xscale * DefaultScreenHeight / DefaultScreenWidth;// Force To Recalibrate Ratio - Step 1 - Can be omitted if define default resolution is ratio is the same.
 				float buff2					= 	yscale * DefaultScreenHeight / DefaultScreenWidth;// Force To Recalibrate Ratio - Step 1 - Can be omitted if define default resolution is ratio is the same.
 		float scalefx				= 	buff * currentScreenWidth / currentScreenHeight;
-				float scalefy2					= 	buff2 * currentScreenWidth / currentScreenHeight;
+				float scalefy					= 	buff2 * currentScreenWidth / currentScreenHeight;
 		
 		
 
@@ -281,7 +281,7 @@ public class Buttons : MonoBehaviour {
 			if(!maintainAspectRation)
 			transform.localScale	=	new Vector3(scalefx, transform.localScale.y, transform.localScale.z);
 					else
-						transform.localScale	=	new Vector3(scalefx, scalefy2, transform.localScale.z);
+						transform.localScale	=	new Vector3(scalefx, scalefy, transform.localScale.z);
 		}
 		//Fix the position of the control
 		if(MultiresPosition)
