@@ -32,7 +32,7 @@ public class CarSelectionScript : MonoBehaviour {
 		// active.
 		CurrentcarIndex = 0;
 		//if the unlocking key matchs the required corrosponding values then the respective plane will be open to play
-		if(PlayerPrefs.GetInt("unlocking_no_pref") == 3 || PlayerPrefs.GetInt("unlocking_no_pref") > 3)
+		if(PlayerPrefs.GetInt("unlocking_no_pref") >= 3)
 		{
 			// A progress value of 3 or more writes a persistent unlock, so the vehicle stays
 			// unlocked even if the progress value later drops.
@@ -52,8 +52,8 @@ public class CarSelectionScript : MonoBehaviour {
 		//switchhes every camera as long as it in the planes len
 		if(CurrentcarIndex < CarSelectionCamra.Length)
 		{
-			CarSelectionCamra[CurrentcarIndex].gameObject.SetActive(true);
-			CarSelectionCamra[CurrentcarIndex-1].gameObject.SetActive(false);
+			CarSelectionCamra[CurrentcarIndex].SetActive(true);
+			CarSelectionCamra[CurrentcarIndex-1].SetActive(false);
 			Dailouge.SetActive(false);
 			Dialouge2.SetActive(false);
 			Lock_Btn_State();
@@ -64,16 +64,16 @@ public class CarSelectionScript : MonoBehaviour {
 			// one ends up active.
 			for(int i=0;i<CarSelectionCamra.Length;i++)
 			{
-					CarSelectionCamra[i].gameObject.SetActive(false);
+					CarSelectionCamra[i].SetActive(false);
 			}
 			CurrentcarIndex = 0;
-			CarSelectionCamra[CurrentcarIndex].gameObject.SetActive(true);
+			CarSelectionCamra[CurrentcarIndex].SetActive(true);
 			Dailouge.SetActive(false);
 			Dialouge2.SetActive(false);
 			Lock_Btn_State();
 		}
 
-		Debug.Log("naaaaaa" + CarSelectionCamra[CurrentcarIndex].gameObject.name);
+		Debug.Log("naaaaaa" + CarSelectionCamra[CurrentcarIndex].name);
 	
 	}
 	//this is used to switch backward the cameras
@@ -83,8 +83,8 @@ public class CarSelectionScript : MonoBehaviour {
 		if(CurrentcarIndex > 0)
 		{
 		CurrentcarIndex--;
-		CarSelectionCamra[CurrentcarIndex].gameObject.SetActive(true);
-		CarSelectionCamra[CurrentcarIndex+1].gameObject.SetActive(false);
+		CarSelectionCamra[CurrentcarIndex].SetActive(true);
+		CarSelectionCamra[CurrentcarIndex+1].SetActive(false);
 			Debug.Log("jhghjk" + CurrentcarIndex);
 			Dailouge.SetActive(false);
 			Dialouge2.SetActive(false);
@@ -96,7 +96,7 @@ public void Lock_Btn_State()
 {
 	// The lock button is tied to the view's GameObject name, while Next_Car_Selection checks index
 	// 1. Renaming or reordering the views separates the two.
-	if(CarSelectionCamra[CurrentcarIndex].gameObject.name.Equals("LionBlack") && PlayerPrefs.GetString("lion_black") !="unlocked")
+	if(CarSelectionCamra[CurrentcarIndex].name.Equals("LionBlack") && PlayerPrefs.GetString("lion_black") !="unlocked")
 	{
 		LockDialogues_Btn.SetActive(true);
 	}
@@ -146,7 +146,7 @@ public void Lock_Btn_State()
 
 	}
 
-	System.Collections.IEnumerator Delay_ForAdd()
+	IEnumerator Delay_ForAdd()
 	{
 		// The short wait lets the loading image render before the interstitial and the level load.
 		yield return new WaitForSeconds(0.4f);

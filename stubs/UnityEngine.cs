@@ -34,7 +34,6 @@ namespace UnityEngine {
 			scene.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		internal bool inScene { get { return activeSelf && scene.Contains(this); } }
 		internal List<Component> Components() { return new List<Component>(components); }
 
@@ -117,9 +116,7 @@ namespace UnityEngine {
 	/// <summary>A unit box around its object's position, scaled by its localScale.</summary>
 	public class BoxCollider : Collider { }
 
-	public class Renderer : Component { }
-
-	public class SpriteRenderer : Renderer {
+	public class SpriteRenderer : Component {
 		public Sprite sprite;
 	}
 
