@@ -120,7 +120,7 @@ public void Lock_Btn_State()
 						Loading_image.SetActive(true);
 				MainCanves.SetActive(false);
 
-				StartCoroutine(Delay_ForAdd());
+				StartCoroutine(Delay_ForAd());
 
 		}
 		else if(CurrentcarIndex == 1)
@@ -132,7 +132,7 @@ public void Lock_Btn_State()
 						MainCanves.SetActive(false);
 						Loading_image.SetActive(true);
 						
-						StartCoroutine(Delay_ForAdd());
+						StartCoroutine(Delay_ForAd());
 					}
 					else
 					{
@@ -146,7 +146,7 @@ public void Lock_Btn_State()
 
 	}
 
-	IEnumerator Delay_ForAdd()
+	IEnumerator Delay_ForAd()
 	{
 		// The short wait lets the loading image render before the interstitial and the level load.
 		yield return new WaitForSeconds(0.4f);
